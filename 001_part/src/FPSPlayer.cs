@@ -361,6 +361,9 @@ public class FPSPlayer : MonoBehaviour
 
 
         if (usePlayerThirst == true) {
+            if (lastThirstTime + thirstInterval < Time.time) {
+                UpdateThirst(1);
+            }
             // Thirst damage works like starvation: only at exactly maximum thirst, every
             // thirstDamInterval seconds, with thirstDamAmt negative.
             if (thirstPoints == maxThirstPoints && lastThirstDamTime + thirstDamInterval < Time.time && hitPoints > 0f) {
@@ -701,6 +704,7 @@ public class FPSPlayer : MonoBehaviour
             return;
         }
 		
+        hungerPoints = Mathf.Clamp(hungerPoints + hungerAmt, 0, maxHungerPoints);
         lastHungerTime = Time.time;
     }
     public void UpdateThirst(float thirstAmt)
@@ -708,6 +712,9 @@ public class FPSPlayer : MonoBehaviour
         if (hitPoints < 1) {
             return;
         }
+		
+        thirstPoints = Mathf.Clamp(thirstPoints + thirstAmt, 0, maxThirstPoints);
+        lastThirstTime = Time.time;
     }
 	
     /// <summary>
@@ -958,7 +965,7 @@ public class FPSPlayer : MonoBehaviour
             {
                 
                 // The menu's level counter advances before the scene load.
-                NewLevelMenuScript.levelNumber = NewLevelMenuScript.levelNumber + 1;
+                LevelsMenuScript.levelNumber = LevelsMenuScript.levelNumber + 1;
                 levelCompleted = false;
                 Time.timeScale = 1;
                 AudioListener.pause = false;

@@ -70,6 +70,7 @@ public class LevelsMenuScript : MonoBehaviour
 		bool isLoadingLevel = false;
 
 		public int Page=1;
+		public static int levelNumber;
 		public GUIStyle NextStyle;
 		public GUIStyle BackStyle;
 		public GUIStyle labels;

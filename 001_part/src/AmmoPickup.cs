@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class AmmoPickup : MonoBehaviour
+{
+    public Texture2D ammoPickupReticle;
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class PlayerWeapons : MonoBehaviour
+{
+    public WeaponBehavior CurrentWeaponBehaviorComponent;
+    public bool switching = false;
+    public GameObject[] weaponOrder;
+    public int totalWeapons;
+    public int maxWeapons;
+}
