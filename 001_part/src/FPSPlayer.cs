@@ -1082,7 +1082,7 @@ public class FPSPlayer : MonoBehaviour
 
     private void ToNextLevel()
     {
-        Application.LoadLevel(Application.loadedLevel);
+        Application.LoadLevel(Application.loadedLevel + 1);
 
     }
     private enum eDialogs

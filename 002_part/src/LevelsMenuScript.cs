@@ -166,7 +166,7 @@ public class LevelsMenuScript : MonoBehaviour
 		{
 				if (Input.GetKeyDown (KeyCode.Escape)) {
 						audioSrc.PlayOneShot (btnClickSound);
-						Application.LoadLevel ("MainMenu");
+						Application.LoadLevel ("main manu");
 				}
 		}
 
@@ -231,6 +231,7 @@ public class LevelsMenuScript : MonoBehaviour
 				// A click on a locked level is ignored here, and the locked overlay below has no
 				// action either.
 				if (GUI.Button (buttonRect, string.Empty, lvltextur) && isLocked == false) {
+						isLoadingLevel = true;
 						StartCoroutine (Load ());
 						audioSrc.PlayOneShot (btnClickSound);
 						yield return new WaitForSeconds (0.8f);
@@ -297,12 +298,12 @@ public class LevelsMenuScript : MonoBehaviour
 
 		/// <summary>
 		/// OnGUI can run several times per frame (layout, repaint, input), and each run starts a
-		/// new MapMenu. The background is drawn after the frame, so it paints over it.
+		/// new MapMenu. The background is drawn first and the frame over it.
 		/// </summary>
 		public virtual void OnGUI ()
 		{
-				GUI.DrawTexture (levelFramePos, levelFrame);
 				GUI.DrawTexture (backgroundScreenPos1, backgroundScreen1);
+				GUI.DrawTexture (levelFramePos, levelFrame);
 				GUI.skin = newSkin;
 				if (isLoadingLevel)
 						GUI.DrawTexture (new Rect (GetWidth (600), GetHeight (410), GetWidth (150), GetHeight (33)), LoadingLevelTexture);
@@ -319,13 +320,13 @@ public class LevelsMenuScript : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Integer math truncates to a whole percent. For example, 130 gives 13000 / 480 = 27%, and
-		/// on a 720 px tall screen 720 * 27 / 100 = 194, not 195.
+		/// Float math keeps fractional percents. For example, 130 gives 27.08%, which is 195 px on a
+		/// 720 px tall screen.
 		/// </summary>
 		public virtual int GetHeight (int  value)
 		{
 				int realHeight = 480;
-				int percentHeight = value * 100 / realHeight;
+				float percentHeight = value * 100f / realHeight;
 				return (int)(Screen.height * percentHeight / 100);
 		}
 
