@@ -34,7 +34,7 @@ public class MenuTests : GameTest
         Key(KeyCode.Escape);
         Assert.Contains("quit-frame", StandIn.drawn);
         Assert.True(menu.UnityAdGameObj.activeSelf);
-        Assert.Equal(1, Count("ad: Unity Ads video"));
+        Assert.Equal(2, Count("ad: Unity Ads video"));
         Assert.False(CallUnityAd.isShowunityAd);
         Tap("none");
         Assert.Equal(1, Count("open https://play.google.com/store/apps/details?id=com.example.commando.shooting.spy.missions"));

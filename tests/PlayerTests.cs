@@ -130,6 +130,9 @@ public class PlayerTests : GameTest
         Frames(3);
         Assert.Contains("level-cmplted-frame", StandIn.drawn);
         Assert.Equal(0, Time.timeScale);
+        StandIn.Click(50, 100);
+        Frames(2);
+        Assert.Contains("level-cmplted-frame", StandIn.drawn);
         Assert.Equal(4, PlayerPrefs.GetInt("LockedLevel4"));
         Assert.Equal(1, Count("ad: AdMob interstitial"));
         int levelNumber = LevelsMenuScript.levelNumber;

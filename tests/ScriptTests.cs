@@ -68,18 +68,22 @@ public class ScriptTests : GameTest
     }
 
     [Fact]
-    public void TrainingIntroHoldsThePlayerUntilTheFirstGuiPass()
+    public void TrainingIntroHoldsThePlayerUntilSkipped()
     {
         GameObject intro = new GameObject("Intro");
         GameObject player = new GameObject("Player");
         player.AddComponent<target>();
-        intro.AddComponent<trainingcemraanim>().playere = player;
+        trainingcemraanim anim = intro.AddComponent<trainingcemraanim>();
+        anim.playere = player;
+        anim.skiptexture.normal.background = new Texture2D(1, 1) { name = "skip" };
         target.count = 5;
-        Frames(1);
+        Frames(3);
         Assert.Equal(5, target.count);
+        Assert.False(player.activeSelf);
+        Assert.True(intro);
+        Tap("skip");
         Assert.True(player.activeSelf);
         Assert.False(intro);
-        Frames(1);
         Assert.Equal(0, target.count);
 
         GameObject intro2 = new GameObject("Intro");

@@ -64,7 +64,7 @@ public class ArmyTruck : MonoBehaviour {
 
     void OnCollisionEnter(Collision coll)
     {
-        if (coll.gameObject.tag == "rocket")
+        if (coll.gameObject.tag == "rocket" && !isDestroyed)
         {
             // This depends on child order: 0 and 2 are hidden and 1 is shown, so reordering the
             // prefab's children changes what appears.

@@ -391,12 +391,11 @@ public class FPSPlayer : MonoBehaviour
             isGameOver = true;
             levelCompleted = true;
         }
-        if (collision.gameObject.tag == "TankBullet")
+        if (collision.gameObject.tag == "TankBullet" && hitPoints >= 1)
         {
-            // Each TankBullet contact costs a fixed 7 points. HealPlayer(0) is called only to
-            // refresh the HUD text and colour.
-            hitPoints = hitPoints - 7;
-            HealPlayer(0);
+            // Each TankBullet contact costs a fixed 7 points, through HealPlayer so that the HUD
+            // text and colour follow. A dead player takes no more hits, so Die is sent once.
+            HealPlayer(-7);
             if (hitPoints < 1)
             {
                 this.SendMessage("Die");
@@ -663,8 +662,9 @@ public class FPSPlayer : MonoBehaviour
     }
 
     /// <summary>
-    /// Adds healAmt, capped at maximumHitPoints. Negative amounts are used as damage by hunger and
-    /// thirst. Does nothing once hitPoints is below 1, so a dead player is never revived.
+    /// Adds healAmt, capped at maximumHitPoints. Negative amounts are used as damage by hunger,
+    /// thirst and tank bullets. Does nothing once hitPoints is below 1, so a dead player is never
+    /// revived.
     /// </summary>
     public void HealPlayer(float healAmt)
     {
@@ -872,7 +872,8 @@ public class FPSPlayer : MonoBehaviour
 
         // Pausing sets timescale to 0 and arms isDeathAds, so the next dialog raises the ad flag
         // once.
-        if (GUI.Button(new Rect(0.03f * Screen.width, 0.16f * Screen.height, 0.12f * Screen.height, 0.12f * Screen.height), string.Empty, PausedButtonStyle))
+        // The button is gone while the success or failed screen shows, since pausing would hide it.
+        if (!levelCompleted && !isCrashed && GUI.Button(new Rect(0.03f * Screen.width, 0.16f * Screen.height, 0.12f * Screen.height, 0.12f * Screen.height), string.Empty, PausedButtonStyle))
         {
 
             Time.timeScale = 0;

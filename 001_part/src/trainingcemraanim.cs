@@ -25,9 +25,11 @@ public class trainingcemraanim : MonoBehaviour {
 
     void OnGUI()
     {
-        // Destroy is deferred to the end of the frame, so the next line still runs and hands
-        // control to the player on the first GUI pass.
-        Destroy (this.gameObject);
-        playere.SetActive (true);
+        // The skip button ends the intro early. Destroy is deferred to the end of the frame, so
+        // the next line still runs and hands control to the player.
+        if (GUI.Button (new Rect(Screen.width * 0.85f, Screen.height * 0.85f, Screen.width * 0.12f, Screen.height * 0.1f), string.Empty, skiptexture)) {
+            Destroy (this.gameObject);
+            playere.SetActive (true);
+        }
     }
 }

@@ -77,8 +77,6 @@ public class LevelsMenuScript : MonoBehaviour
 
 		public LevelsMenuScript ()
 		{
-				w = Screen.width;
-				h = Screen.height;
 				Page = 1;
 		}
 
@@ -165,7 +163,8 @@ public class LevelsMenuScript : MonoBehaviour
 		public virtual void Update ()
 		{
 				if (Input.GetKeyDown (KeyCode.Escape)) {
-						audioSrc.PlayOneShot (btnClickSound);
+						if (MainMenuNew.IsSound)
+								audioSrc.PlayOneShot (btnClickSound);
 						Application.LoadLevel ("main manu");
 				}
 		}
@@ -203,7 +202,8 @@ public class LevelsMenuScript : MonoBehaviour
 		
 
 				if (GUI.Button (new Rect (GetWidth (25), GetHeight (25), GetWidth (110), GetHeight (40)), string.Empty, backButtonStyle)) {
-						audioSrc.PlayOneShot (btnClickSound);
+						if (MainMenuNew.IsSound)
+								audioSrc.PlayOneShot (btnClickSound);
 						// The 0.8 s delay lets the click sound play before the scene is replaced.
 						yield return new WaitForSeconds (0.8f);
 						Application.LoadLevel ("main manu");
@@ -233,7 +233,8 @@ public class LevelsMenuScript : MonoBehaviour
 				if (GUI.Button (buttonRect, string.Empty, lvltextur) && isLocked == false) {
 						isLoadingLevel = true;
 						StartCoroutine (Load ());
-						audioSrc.PlayOneShot (btnClickSound);
+						if (MainMenuNew.IsSound)
+								audioSrc.PlayOneShot (btnClickSound);
 						yield return new WaitForSeconds (0.8f);
 						// The level number is used directly as the scene build index.
 						Application.LoadLevel (level);

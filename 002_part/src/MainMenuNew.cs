@@ -99,6 +99,8 @@ public class MainMenuNew : MonoBehaviour
 		{		if(IsSound)
 				audioSrc.PlayOneShot(btnClickSound);
 			isquite =! isquite;
+			CallUnityAd.isShowunityAd = isquite;
+			UnityAdGameObj.SetActive(isquite);
 		}
 		
 		
@@ -128,17 +130,20 @@ public class MainMenuNew : MonoBehaviour
 			
 			if(GUI.Button(ratePos,string.Empty, rateStyle))
 			{
-				audioSrc.PlayOneShot(btnClickSound);
+				if(IsSound)
+					audioSrc.PlayOneShot(btnClickSound);
 				Application.OpenURL("market://details?id=com.example.androidgames.commando.spy.missions");
 			}
 			if(GUI.Button(morePos,string.Empty, moreStyle))
 			{
-				audioSrc.PlayOneShot(btnClickSound);
+				if(IsSound)
+					audioSrc.PlayOneShot(btnClickSound);
 				Application.OpenURL("market://search?q=ExampleStudio");
 			}
 			if(GUI.Button(aboutPos,string.Empty,aboutStyle))
 			{
-				audioSrc.PlayOneShot(btnClickSound);
+				if(IsSound)
+					audioSrc.PlayOneShot(btnClickSound);
 				showAbout =! showAbout;
 			}
 			if(GUI.Button(exitPos,string.Empty,exitStyle))
@@ -146,6 +151,8 @@ public class MainMenuNew : MonoBehaviour
 				if(IsSound)
 					audioSrc.PlayOneShot(btnClickSound);
 				isquite =! isquite;
+				CallUnityAd.isShowunityAd = isquite;
+				UnityAdGameObj.SetActive(isquite);
 			}
 			GUI.DrawTexture(bottomLinePos,bottomLine);
 			yield return new WaitForSeconds(0.0f);
@@ -155,7 +162,8 @@ public class MainMenuNew : MonoBehaviour
 			GUI.DrawTexture(aboutCPos,aboutUs);
 			if(GUI.Button(backPos,string.Empty,backStyle))
 			{	
-				audioSrc.PlayOneShot(btnClickSound);
+				if(IsSound)
+					audioSrc.PlayOneShot(btnClickSound);
 				showAbout = false;
 			}
 	}
