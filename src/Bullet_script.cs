@@ -5,9 +5,6 @@ public class Bullet_script : MonoBehaviour {
     
     public GameObject explosion_Prefab;
     
-    public Bullet_script() {
-    }
-    
     public virtual void Start() {
         // Relative force pushes along the bullet's own forward axis.
         this.GetComponent<Rigidbody>().AddRelativeForce((Vector3.forward * 50));
@@ -16,25 +13,20 @@ public class Bullet_script : MonoBehaviour {
     }
     
     public virtual void OnCollisionEnter(Collision collision) {
-        ContactPoint[] data = collision.contacts;
-        for (System.Int32 num = 0; num < data.Length; num++)
+        foreach (ContactPoint contact in collision.contacts)
         {
-            ContactPoint contact = data[num];
             if(contact.otherCollider.tag.Equals("Player") || contact.otherCollider.tag.Equals("MainCamera"))
             {
-                UnityEngine.MonoBehaviour.print("target hited");
+                print("target hited");
             }
             // Runs once per contact point, so a multi-point hit spawns several explosions; Destroy
             // only takes effect at frame end, so the loop still finishes.
-            UnityEngine.Object.Instantiate(explosion_Prefab, contact.point, this.transform.rotation);
-            UnityEngine.Object.Destroy(this.gameObject);
+            Instantiate(explosion_Prefab, contact.point, this.transform.rotation);
+            Destroy(this.gameObject);
         }
     }
     
     public virtual void DestroyObject() {
-        UnityEngine.Object.Destroy(this.gameObject);
-    }
-    
-    public virtual void Main() {
+        Destroy(this.gameObject);
     }
 }

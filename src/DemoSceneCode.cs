@@ -16,7 +16,7 @@ public class DemoSceneCode : MonoBehaviour
 
 		public virtual void Start ()
 		{
-				Transform Bullet2 = (Transform)Instantiate (Effect [i], new Vector3 (0, 0, 0), Quaternion.identity);
+				Instantiate (Effect [i], Vector3.zero, Quaternion.identity);
 		}
 
 		public virtual void Update ()
@@ -30,7 +30,7 @@ public class DemoSceneCode : MonoBehaviour
 								i = 9;
 						else
 								i--;
-						Transform Bullet2 = (Transform)Instantiate (Effect [i], new Vector3 (0, 0, 0), Quaternion.identity);
+						Instantiate (Effect [i], Vector3.zero, Quaternion.identity);
 				}
 		
 				if (Input.GetKeyDown (KeyCode.X)) {
@@ -38,11 +38,11 @@ public class DemoSceneCode : MonoBehaviour
 								i++;
 						else
 								i = 0;
-						Transform Bullet2 = (Transform)Instantiate (Effect [i], new Vector3 (0, 0, 0), Quaternion.identity);
+						Instantiate (Effect [i], Vector3.zero, Quaternion.identity);
 				}
 		
 				if (Input.GetKeyDown (KeyCode.C)) {
-						Transform Bullet2 = (Transform)Instantiate (Effect [i], new Vector3 (0, 0, 0), Quaternion.identity);
+						Instantiate (Effect [i], Vector3.zero, Quaternion.identity);
 				}
 		}
 }
