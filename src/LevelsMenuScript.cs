@@ -75,11 +75,6 @@ public class LevelsMenuScript : MonoBehaviour
 		public GUIStyle BackStyle;
 		public GUIStyle labels;
 
-		public LevelsMenuScript ()
-		{
-				Page = 1;
-		}
-
 		public virtual void Start ()
 		{
 				audioSrc = GetComponent<AudioSource> ();
@@ -214,7 +209,7 @@ public class LevelsMenuScript : MonoBehaviour
 		/// Reads the score from "level" + n and the lock flag from "LockedLevel" + n. A level with
 		/// no saved keys is locked and has score 0.
 		/// </summary>
-		public virtual IEnumerator createLevelItem (int level, float x, float y, float w, float h, GUIStyle lvltextur)
+		public virtual IEnumerator createLevelItem (int level, float x, float y, float w, float h, GUIStyle levelStyle)
 		{
 
 				int score = PlayerPrefs.GetInt ("level" + level);
@@ -224,13 +219,11 @@ public class LevelsMenuScript : MonoBehaviour
 				else 
 						isLocked = false;
 				Rect buttonRect = new Rect (x, y, w, h);
-				int W = (int)buttonRect.width;
-				int H = (int)buttonRect.height;
 
 
 				// A click on a locked level is ignored here, and the locked overlay below has no
 				// action either.
-				if (GUI.Button (buttonRect, string.Empty, lvltextur) && isLocked == false) {
+				if (GUI.Button (buttonRect, string.Empty, levelStyle) && isLocked == false) {
 						isLoadingLevel = true;
 						StartCoroutine (Load ());
 						if (MainMenuNew.IsSound)
@@ -337,9 +330,9 @@ public class LevelsMenuScript : MonoBehaviour
 		/// </summary>
 		public virtual int GetWidth (float  value)
 		{
-				int realHeight = 800;
-				float percentHeight = value * 100 / realHeight;
-				return (int)(Screen.width * percentHeight / 100);
+				int realWidth = 800;
+				float percentWidth = value * 100 / realWidth;
+				return (int)(Screen.width * percentWidth / 100);
 		}
 
 		public virtual IEnumerator Load ()

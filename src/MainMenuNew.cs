@@ -47,7 +47,7 @@ public class MainMenuNew : MonoBehaviour
 	public Rect soundpos;
 	public Texture2D dialogframe;
 	public bool showAbout = false;
-	bool isquite = false;
+	bool isQuit = false;
 	public GameObject UnityAdGameObj;
 	public bool isOptions=false;
 
@@ -60,8 +60,8 @@ public class MainMenuNew : MonoBehaviour
 	public virtual void  Update (){
 		// Escape toggles the quit dialog, and the ad object is active only while the toggle is on.
 		if(Input.GetKeyDown(KeyCode.Escape)) {
-			isquite =! isquite;
-			if(isquite)
+			isQuit =! isQuit;
+			if(isQuit)
 			{
 				print("escape");
 				CallUnityAd.isShowunityAd = true;
@@ -80,7 +80,7 @@ public class MainMenuNew : MonoBehaviour
 	public virtual void  OnGUI (){
 		if(showAbout)
 			showAboutWindow();
-		else if(isquite)
+		else if(isQuit)
 			quitdialog () ;
 			
 		else
@@ -98,9 +98,9 @@ public class MainMenuNew : MonoBehaviour
 		if(GUI.Button (new Rect(GetWidth(500),GetHeight(350),GetHeight(70),GetHeight(70)), string.Empty, no))
 		{		if(IsSound)
 				audioSrc.PlayOneShot(btnClickSound);
-			isquite =! isquite;
-			CallUnityAd.isShowunityAd = isquite;
-			UnityAdGameObj.SetActive(isquite);
+			isQuit =! isQuit;
+			CallUnityAd.isShowunityAd = isQuit;
+			UnityAdGameObj.SetActive(isQuit);
 		}
 		
 		
@@ -150,9 +150,9 @@ public class MainMenuNew : MonoBehaviour
 			{
 				if(IsSound)
 					audioSrc.PlayOneShot(btnClickSound);
-				isquite =! isquite;
-				CallUnityAd.isShowunityAd = isquite;
-				UnityAdGameObj.SetActive(isquite);
+				isQuit =! isQuit;
+				CallUnityAd.isShowunityAd = isQuit;
+				UnityAdGameObj.SetActive(isQuit);
 			}
 			GUI.DrawTexture(bottomLinePos,bottomLine);
 			yield return new WaitForSeconds(0.0f);
@@ -173,9 +173,8 @@ public class MainMenuNew : MonoBehaviour
 	/// gives 540.
 	/// </summary>
 	public virtual int GetHeight (float value){
-		float temp1 = 0;
-		temp1 = value *100 /480;
-		return UnityScript.Lang.UnityBuiltins.parseInt(Screen.height * temp1/100);
+		float percent = value *100 /480;
+		return UnityScript.Lang.UnityBuiltins.parseInt(Screen.height * percent/100);
 	}
 	
 	/// <summary>
@@ -183,13 +182,12 @@ public class MainMenuNew : MonoBehaviour
 	/// screen gives 960.
 	/// </summary>
 	public virtual int GetWidth (float value){
-		float temp1 = value *100 /800;
-		return UnityScript.Lang.UnityBuiltins.parseInt(Screen.width * temp1/100);
+		float percent = value *100 /800;
+		return UnityScript.Lang.UnityBuiltins.parseInt(Screen.width * percent/100);
 	}
 	public virtual void  auduisourceenable (){
-		AudioSource tempaudiosource = null;
 		// This needs an AudioSource on the same object. Otherwise the volume line throws.
-		tempaudiosource = gameObject.GetComponent(typeof(AudioSource)) as AudioSource;
-		tempaudiosource.volume = 1f;
+		AudioSource audioSource = gameObject.GetComponent<AudioSource>();
+		audioSource.volume = 1f;
 	}
 }
