@@ -110,8 +110,8 @@ public class FPSPlayer : MonoBehaviour
     private AudioSource AudioSrc;
     private bool isGameOver;
     private float gotHitTimer = -1;
-    private Texture2D TitleTexture;
-    private Texture2D levelfailedtxture;
+    private Texture2D LevelCompletedTexture;
+    private Texture2D LevelFailedTexture;
     private Texture2D LevelPausedTexture;
 
     [HideInInspector ]
@@ -201,9 +201,9 @@ public class FPSPlayer : MonoBehaviour
         AudioListener.pause = false;
        
         newFont = Resources.Load("ufonts.com_sansserifexbflf") as Font;
-        backgroundScreen1 = Resources.Load("MainMenu/bg") as Texture2D;
-        TitleTexture = Resources.Load("level-cmplted-frame") as Texture2D;
-        levelfailedtxture = Resources.Load("failed-frame") as Texture2D;
+        backgroundScreen = Resources.Load("MainMenu/bg") as Texture2D;
+        LevelCompletedTexture = Resources.Load("level-cmplted-frame") as Texture2D;
+        LevelFailedTexture = Resources.Load("failed-frame") as Texture2D;
         LevelPausedTexture = Resources.Load("pause-menu-frame") as Texture2D;
 
         LevelsButtonStyle.normal.background = (Resources.Load("main-menu-btn-off") as Texture2D);
@@ -245,16 +245,16 @@ public class FPSPlayer : MonoBehaviour
         Physics.IgnoreLayerCollision(8, 10);
         Physics.IgnoreLayerCollision(8, 9);
 		
-        GameObject levelLoadFade = Instantiate(levelLoadFadeObj) as GameObject;
+        GameObject levelLoadFade = Instantiate(levelLoadFadeObj);
         levelLoadFade.GetComponent<LevelLoadFade>().FadeAndLoadLevel(Color.black, 2,  true);
 		
 		
-        healthGuiObjInstance = (GameObject)Instantiate(healthGuiObj, Vector3.zero, this.transform.rotation);
+        healthGuiObjInstance = Instantiate(healthGuiObj, Vector3.zero, this.transform.rotation);
         if (showHelpText == true) {
-            helpGuiObjInstance = (GameObject)Instantiate(helpGuiObj, Vector3.zero, this.transform.rotation);
+            helpGuiObjInstance = Instantiate(helpGuiObj, Vector3.zero, this.transform.rotation);
         }
         // Placed at screen centre in viewport units, which GUITexture uses for position.
-        CrosshairGuiObjInstance = (GameObject)Instantiate(CrosshairGuiObj, new Vector3(0.5f, 0.5f, 0), this.transform.rotation);
+        CrosshairGuiObjInstance = Instantiate(CrosshairGuiObj, new Vector3(0.5f, 0.5f, 0), this.transform.rotation);
         CrosshairGuiObjInstance.transform.localScale = new Vector3(0.05f, 0.05f, 0);
         CrosshairGuiObjInstance.GetComponent<GUITexture>().texture = aimingReticle;
         pickupReticleColor.a = 0.5f;
@@ -268,10 +268,10 @@ public class FPSPlayer : MonoBehaviour
         // The health HUD must hold at least two HealthText components, because index 1 is written
         // here and in every health update.
         HealthText hT = healthGuiObjInstance.GetComponent<HealthText>();
-        HealthText[] hT1 = healthGuiObjInstance.GetComponentsInChildren<HealthText>();
+        HealthText[] healthTexts = healthGuiObjInstance.GetComponentsInChildren<HealthText>();
 		
         hT.healthGui = hitPoints;
-        hT1[1].healthGui = hitPoints;
+        healthTexts[1].healthGui = hitPoints;
     }
 	
 	// Update is called once per frame
@@ -345,7 +345,7 @@ public class FPSPlayer : MonoBehaviour
             if (hungerPoints == maxHungerPoints && lastStarveTime + starveInterval < Time.time && hitPoints > 0f) {
 			
                 HealPlayer(starveAmt);
-                GameObject painFade = Instantiate(painFadeObj) as GameObject;
+                GameObject painFade = Instantiate(painFadeObj);
                 painFade.GetComponent<PainFade>().FadeIn(PainColor, painTexture, 0.75f);
                 // HealPlayer ignores a player already below 1 point, so death is checked here
                 // after the subtraction.
@@ -369,7 +369,7 @@ public class FPSPlayer : MonoBehaviour
             if (thirstPoints == maxThirstPoints && lastThirstDamTime + thirstDamInterval < Time.time && hitPoints > 0f) {
 			
                 HealPlayer(thirstDamAmt);
-                GameObject painFade = Instantiate(painFadeObj) as GameObject;
+                GameObject painFade = Instantiate(painFadeObj);
                 painFade.GetComponent<PainFade>().FadeIn(PainColor, painTexture, 0.75f);
                 if (hitPoints < 1f) {
                     Die();
@@ -385,7 +385,7 @@ public class FPSPlayer : MonoBehaviour
     {
         // isGameOver stops a dead player from also completing the level, and the destination
         // trigger from firing twice.
-        if (collision.GetComponent<Collider>().tag == "destination" && isGameOver == false)
+        if (collision.tag == "destination" && isGameOver == false)
         {
 
             isGameOver = true;
@@ -421,18 +421,15 @@ public class FPSPlayer : MonoBehaviour
         // disabled so the player stops acting during the fade.
         if (InputComponent.restartHold == true) {
             Time.timeScale = 1;
-            GameObject levelLoadFade = Instantiate(levelLoadFadeObj) as GameObject;
+            GameObject levelLoadFade = Instantiate(levelLoadFadeObj);
             levelLoadFade.GetComponent<LevelLoadFade>().FadeAndLoadLevel(Color.black, 2, false);
             restarting = true;
             foreach (GameObject child in children) {
-                Component[] scripts = child.GetComponentsInChildren<MonoBehaviour>();
+                MonoBehaviour[] scripts = child.GetComponentsInChildren<MonoBehaviour>();
 
-                foreach (Component script in scripts) {
+                foreach (MonoBehaviour script in scripts) {
 				
-                    MonoBehaviour scriptMono = script as MonoBehaviour;
-                    if (scriptMono) {
-                        scriptMono.enabled = false;
-                    }
+                    script.enabled = false;
 					
                 }
 				
@@ -675,7 +672,7 @@ public class FPSPlayer : MonoBehaviour
         // Both the root HealthText and the second one found in the children are updated.
         // GetComponentsInChildren needs to return at least two, or index 1 throws.
         HealthText hT = healthGuiObjInstance.GetComponent<HealthText>();
-        HealthText[] hT1 = healthGuiObjInstance.GetComponentsInChildren<HealthText>();
+        HealthText[] healthTexts = healthGuiObjInstance.GetComponentsInChildren<HealthText>();
 
         if (hitPoints + healAmt > maximumHitPoints) {
             hitPoints = maximumHitPoints;
@@ -684,7 +681,7 @@ public class FPSPlayer : MonoBehaviour
         }
 		
         hT.healthGui = Mathf.Round(hitPoints);
-        hT1[1].healthGui = Mathf.Round(hitPoints);
+        healthTexts[1].healthGui = Mathf.Round(hitPoints);
 		
         // Health text turns red at 25 or less and yellow at 40 or less; otherwise it uses its own
         // colour.
@@ -733,14 +730,14 @@ public class FPSPlayer : MonoBehaviour
         float painScreenKick;
 		
 		
-        UnityEngine.Quaternion kickRotationRand;
+        Quaternion kickRotationRand;
 		
         HealthText hT = healthGuiObjInstance.GetComponent<HealthText>();
-        HealthText[] hT1 = healthGuiObjInstance.GetComponentsInChildren<HealthText>();
+        HealthText[] healthTexts = healthGuiObjInstance.GetComponentsInChildren<HealthText>();
         hitPoints = hitPoints - damage;
 
         hT.healthGui = Mathf.Round(hitPoints);
-        hT1[1].healthGui = Mathf.Round(hitPoints);
+        healthTexts[1].healthGui = Mathf.Round(hitPoints);
 		
         if (hitPoints <= 25f) {
             hT.GetComponent<GUIText>().material.color = Color.red;
@@ -750,7 +747,7 @@ public class FPSPlayer : MonoBehaviour
             hT.GetComponent<GUIText>().material.color = hT.textColor;
         }
 		
-        GameObject painFade = Instantiate(painFadeObj) as GameObject;
+        GameObject painFade = Instantiate(painFadeObj);
         painFadeColor = PainColor;
         // Pain overlay opacity scales with damage: 2 damage gives alpha 0.4, and 5 or more gives
         // full alpha.
@@ -800,7 +797,7 @@ public class FPSPlayer : MonoBehaviour
 		
         // Target rotation is the current camera rotation offset by the random kick. Only a small
         // fraction of the way to it is applied below.
-        kickRotationRand = UnityEngine.Quaternion.Euler(mainCamTransform.localRotation.eulerAngles - new Vector3(randx, randy, 0));
+        kickRotationRand = Quaternion.Euler(mainCamTransform.localRotation.eulerAngles - new Vector3(randx, randy, 0));
         // Slerp fraction is damage / 0.16 with the default painScreenKickAmt, so 0.01 damage gives
         // 0.0625. Anything above 0.024 damage reaches the 0.15 clamp, or above 0.072 when zoomed,
         // since zooming divides the fraction by 3.
@@ -812,7 +809,7 @@ public class FPSPlayer : MonoBehaviour
 			
         }
         painScreenKick = Mathf.Clamp(painScreenKick, 0, 0.15f);
-        mainCamTransform.localRotation = UnityEngine.Quaternion.Slerp(mainCamTransform.localRotation, kickRotationRand, painScreenKick);
+        mainCamTransform.localRotation = Quaternion.Slerp(mainCamTransform.localRotation, kickRotationRand, painScreenKick);
 
         if (hitPoints < 1) {
             this.SendMessage("Die");
@@ -862,7 +859,7 @@ public class FPSPlayer : MonoBehaviour
         
     }
     public Font newFont;
-    private Texture2D backgroundScreen1;
+    private Texture2D backgroundScreen;
     public static bool crossColorChange1=false;
 
     private void showgui()
@@ -938,8 +935,8 @@ public class FPSPlayer : MonoBehaviour
     {
         if (dialog == eDialogs.Success)
         {
-            GUI.DrawTexture(new Rect(0, 0, Screen.width * 1, Screen.height * 1), backgroundScreen1);
-            GUI.DrawTexture(new Rect(0, Screen.height * 0.07f, Screen.width * 1, Screen.height * 1), TitleTexture);
+            GUI.DrawTexture(new Rect(0, 0, Screen.width * 1, Screen.height * 1), backgroundScreen);
+            GUI.DrawTexture(new Rect(0, Screen.height * 0.07f, Screen.width * 1, Screen.height * 1), LevelCompletedTexture);
             if (GUI.Button(new Rect(Screen.width * 0.25f, Screen.height * 0.5f, Screen.width * 0.1f, Screen.width * 0.1f), string.Empty, LevelsButtonStyle))
             {
                     // Timescale goes back to 1 before Invoke, since Invoke counts scaled time and
@@ -981,8 +978,8 @@ public class FPSPlayer : MonoBehaviour
         }
         else if (dialog == eDialogs.Crashed)
         {
-            GUI.DrawTexture(new Rect(0, 0, Screen.width * 1, Screen.height * 1), backgroundScreen1);
-            GUI.DrawTexture(new Rect(0, Screen.height * 0.07f, Screen.width * 1, Screen.height * 1), levelfailedtxture);
+            GUI.DrawTexture(new Rect(0, 0, Screen.width * 1, Screen.height * 1), backgroundScreen);
+            GUI.DrawTexture(new Rect(0, Screen.height * 0.07f, Screen.width * 1, Screen.height * 1), LevelFailedTexture);
             if (GUI.Button(new Rect(Screen.width * 0.35f, Screen.height * 0.5f, Screen.width * 0.1f, Screen.width * 0.1f), string.Empty, RestartButtonStyle))
             {
 				
@@ -1009,7 +1006,7 @@ public class FPSPlayer : MonoBehaviour
         }
         else if (dialog == eDialogs.TimeOver)
         {
-            GUI.DrawTexture(new Rect((Screen.width / 2) - 380, (Screen.height / 2) - 230, 280, 200), levelfailedtxture);
+            GUI.DrawTexture(new Rect((Screen.width / 2) - 380, (Screen.height / 2) - 230, 280, 200), LevelFailedTexture);
             if (GUI.Button(new Rect((Screen.width / 2) - 300, (Screen.height / 2) - 150, 140, 30), string.Empty, RestartButtonStyle))
             {
                 Time.timeScale = 1;
@@ -1030,7 +1027,7 @@ public class FPSPlayer : MonoBehaviour
         }
         else if (dialog == eDialogs.Paused)
         {
-            GUI.DrawTexture(new Rect(0, 0, Screen.width * 1, Screen.height * 1), backgroundScreen1);
+            GUI.DrawTexture(new Rect(0, 0, Screen.width * 1, Screen.height * 1), backgroundScreen);
             GUI.DrawTexture(new Rect(0,Screen.height * 0.07f, Screen.width * 1, Screen.height * 1), LevelPausedTexture);
 
             if (GUI.Button(new Rect(Screen.width * 0.65f, Screen.height * 0.5f, Screen.width * 0.1f, Screen.width * 0.1f), string.Empty, ResumeButtonStyle))

@@ -66,35 +66,35 @@ public class target : MonoBehaviour {
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
-        if (other.GetComponent<Collider>().tag == "barrier")
+        if (other.tag == "barrier")
         {
            Destroy (other.gameObject);
            ISbarrier = true;
            Time.timeScale = 0;
         }
 
-        if (other.GetComponent<Collider>().tag == "smgtriger")
+        if (other.tag == "smgtriger")
         {
             Destroy (other.gameObject);
             ISsmgtriger = true;
             Time.timeScale = 0;
         }
 
-        if (other.GetComponent<Collider>().tag == "healthtriger")
+        if (other.tag == "healthtriger")
         {
             Destroy (other.gameObject);
             IShealth = true;
             Time.timeScale = 0;
         }
 
-        if (other.GetComponent<Collider>().tag == "shortguntriger")
+        if (other.tag == "shortguntriger")
         {
             Destroy (other.gameObject);
             ISshortgun = true;
             Time.timeScale = 0;
         }
 
-        if (other.GetComponent<Collider>().tag == "snipertriger")
+        if (other.tag == "snipertriger")
         {
             Destroy (other.gameObject);
             ISsniper = true;
